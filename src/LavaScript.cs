@@ -16,8 +16,8 @@ public class LavaScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Rises lavaspeed / 200 units per frame, so the rise rate depends on frame rate.
-        transform.position = new Vector3(transform.position.x, transform.position.y + lavaspeed / 200, transform.position.z);
+        // Rises lavaspeed / 200 units per frame at 60 frames a second, whatever the frame rate.
+        transform.position = new Vector3(transform.position.x, transform.position.y + lavaspeed / 200 * 60 * Time.deltaTime, transform.position.z);
     }
 
     void OnTriggerEnter(Collider other) {

@@ -89,8 +89,8 @@ public class TileScript : MonoBehaviour
         WScale = new Vector3(xScaleW, yScaleW, 1);
 
         xScaleR = width / amountTiles / amountTiles;
-        // Uses the prefab tile's scale before it is overwritten below.
-        yScaleR = (Mathf.Sqrt(Tile.transform.localScale.x) + Mathf.Sqrt(Tile.transform.localScale.y));
+        // Ramps are as long as the tile's diagonal.
+        yScaleR = Mathf.Sqrt(xScaleT * xScaleT + yScaleT * yScaleT);
         RScale = new Vector3(xScaleR, yScaleR, 1);
 
         Tile.transform.localScale = new Vector3(xScaleT, yScaleT, 1);
@@ -133,9 +133,8 @@ public class TileScript : MonoBehaviour
         }
         if (row < amountTiles)
         {
-            // The && binds tighter than ||, so the conditions group as (last slot and RanNum3) or
-            // (RanNum4 and count below limit).
-            if(row == amountTiles - 1 && column == RanNum3 || column == RanNum4 && keepCountR < amountNpcsR - 1){
+            // Last slot of row RanNum3, or of row RanNum4 while the count is below the limit.
+            if(row == amountTiles - 1 && (column == RanNum3 || column == RanNum4 && keepCountR < amountNpcsR)){
                 print("valid");
                 Instantiate(NPCL, TilePos, transform.rotation);
                 keepCountR++;
@@ -173,7 +172,7 @@ public class TileScript : MonoBehaviour
                 column++;
             }
 
-            // Same precedence as above: row-start and RanNum1, or RanNum2 with count below the
+            // The && binds tighter than ||: row-start and RanNum1, or RanNum2 with count below the
             // limit.
             if (row == amountTiles - amountTiles && column == RanNum1 || column == RanNum2 && keepCountL < amountNpcsL)
             {

@@ -18,6 +18,7 @@ public class GameTests
         SceneManager.LoadScene("Empty");
         Engine.Frame();
         Input.mousePosition = default;
+        Time.deltaTime = 1f / 60;
         GeneralScript.BUILD = 0;
         BottomWallScript.numBricks = LeftWallScript.numBricks = LeftWallScript2.numBricks = 0;
     }
@@ -123,21 +124,27 @@ public class GameTests
         TileCollision prefab = Named("Tile(Clone)")[0].GetComponent<TileCollision>();
         Assert.Equal(scale.y / 8, prefab.Plat.transform.localScale.y, 4);
         Assert.Equal(scale.x / 8, prefab.Wall.transform.localScale.x, 4);
-        // The prefab tile was 1 x 1 when Start took the ramp's height from it.
-        Assert.Equal(2f, prefab.Ramp.transform.localScale.y);
+        Assert.Equal(MathF.Sqrt(scale.x * scale.x + scale.y * scale.y), prefab.Ramp.transform.localScale.y, 4);
         Assert.Equal(prefab.Ramp.transform.rotation, TileScript.RampR);
     }
 
     [Fact]
     public void NpcsSpawnInTheSideSlotsOfTheChosenRows()
     {
-        NewGame();
-        Frames(80);
-        Transform[] right = Named("NPCR(Clone)").Select(g => g.transform).ToArray();
-        Assert.Equal(2, right.Length);
-        Assert.All(right, npc => Assert.Equal(Left + 1.111f, npc.position.x, 2));
-        Assert.NotEqual(right[0].position.y, right[1].position.y);
-        Assert.Contains(Named("NPCL(Clone)"), npc => Math.Abs(npc.transform.position.x + Left + 1.111f) < 0.01f);
+        // Games whose third and fourth row picks come in either order.
+        for (int seed = 0; seed < 6; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            NewGame();
+            Frames(80);
+            foreach ((string name, float x) in new[] { ("NPCR(Clone)", Left + 1.111f), ("NPCL(Clone)", -Left - 1.111f) })
+            {
+                Transform[] npcs = Named(name).Select(g => g.transform).ToArray();
+                Assert.Equal(2, npcs.Length);
+                Assert.All(npcs, npc => Assert.Equal(x, npc.position.x, 2));
+                Assert.NotEqual(npcs[0].position.y, npcs[1].position.y);
+            }
+        }
     }
 
     [Fact]
@@ -213,6 +220,11 @@ public class GameTests
         Assert.Equal(Bottom - 50 + 0.025f, lava.position.y, 3);
         Engine.Frame();
         Assert.Equal(Bottom - 50 + 0.05f, lava.position.y, 3);
+        // At 30 frames a second a frame rises twice as far.
+        Time.deltaTime = 1f / 30;
+        Engine.Frame();
+        Time.deltaTime = 1f / 60;
+        Assert.Equal(Bottom - 50 + 0.1f, lava.position.y, 3);
         // The bottom wall's untagged bricks at y -6.5 are touched first and load nothing.
         Frames(1760);
         Assert.InRange(lava.position.y + 5, -6, -5);

@@ -45,7 +45,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+
+        public static void InitState(int seed) => random = new System.Random(seed);
 
         // The int overload leaves max out.
         public static int Range(int min, int max) => random.Next(min, max);
@@ -53,9 +55,9 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 1f / 60;
-        public static int frameCount;
-        public static float time => frameCount * deltaTime;
+        // 60 frames a second unless the host sets another frame time.
+        public static float deltaTime = 1f / 60;
+        public static float time;
     }
 
     public enum KeyCode

@@ -101,7 +101,7 @@ namespace UnityEngine
             SceneManager.Activate();
             Input.down.Clear();
             Input.mouseDown = false;
-            Time.frameCount++;
+            Time.time += Time.deltaTime;
         }
 
         static void Send(GameObject target, string message, params object[] args)
