@@ -19,8 +19,8 @@ public class TileScript : MonoBehaviour
     public Transform NPCL3;
     public Vector3 TilePos;
     public static Vector3 PlatPos;
-    int row;
     int column;
+    int row;
     int amountTiles;
     int amountNpcsL;
     int amountNpcsR;
@@ -60,8 +60,8 @@ public class TileScript : MonoBehaviour
         // Full view height is twice orthographicSize; width follows from aspect.
         height = 2f * cam.orthographicSize;
         width = height * cam.aspect;
-        row = 0;
         column = 0;
+        row = 0;
         amountTiles = 8;
         amountNpcsL = 2;
         amountNpcsR = 2;
@@ -131,10 +131,10 @@ public class TileScript : MonoBehaviour
                 rep2 = 0;
             }
         }
-        if (row < amountTiles)
+        if (column < amountTiles)
         {
             // Last slot of row RanNum3, or of row RanNum4 while the count is below the limit.
-            if(row == amountTiles - 1 && (column == RanNum3 || column == RanNum4 && keepCountR < amountNpcsR)){
+            if(column == amountTiles - 1 && (row == RanNum3 || row == RanNum4 && keepCountR < amountNpcsR)){
                 print("valid");
                 Instantiate(NPCL, TilePos, transform.rotation);
                 keepCountR++;
@@ -143,38 +143,38 @@ public class TileScript : MonoBehaviour
 
             // The first and last slot of each row stay empty, leaving the side columns for the
             // walls.
-            if (row == amountTiles - amountTiles)
+            if (column == amountTiles - amountTiles)
             {
-                row++;
+                column++;
                 TilePos += new Vector3(xScaleT, 0, 0);
             }
-            else if (row == amountTiles - 1)
+            else if (column == amountTiles - 1)
             {
-                row++;
+                column++;
                 TilePos += new Vector3(xScaleT, 0, 0);
             }
             else
             {
                 Instantiate(Tile, TilePos, transform.rotation);
                 TilePos += new Vector3(xScaleT, 0, 0);
-                row++;
+                column++;
             }
         }
         else
         {
             int tempnum = 10;
             // Rows stop after (8 - 1) * 10 = 70 rows.
-            if (column < (amountTiles - 1)*tempnum)
+            if (row < (amountTiles - 1)*tempnum)
             {
                 TilePos.x = startingPoint.x;
                 TilePos += new Vector3(0, yScaleT, 0);
-                row = 0;
-                column++;
+                column = 0;
+                row++;
             }
 
             // The && binds tighter than ||: row-start and RanNum1, or RanNum2 with count below the
             // limit.
-            if (row == amountTiles - amountTiles && column == RanNum1 || column == RanNum2 && keepCountL < amountNpcsL)
+            if (column == amountTiles - amountTiles && row == RanNum1 || row == RanNum2 && keepCountL < amountNpcsL)
             {
                 Instantiate(NPCR, TilePos, transform.rotation);
                 keepCountL++;
