@@ -143,7 +143,7 @@ public class TileScript : MonoBehaviour
 
             // The first and last slot of each row stay empty, leaving the side columns for the
             // walls.
-            if (column == amountTiles - amountTiles)
+            if (column == 0)
             {
                 column++;
                 TilePos += new Vector3(xScaleT, 0, 0);
@@ -162,9 +162,8 @@ public class TileScript : MonoBehaviour
         }
         else
         {
-            int tempnum = 10;
             // Rows stop after (8 - 1) * 10 = 70 rows.
-            if (row < (amountTiles - 1)*tempnum)
+            if (row < (amountTiles - 1)*10)
             {
                 TilePos.x = startingPoint.x;
                 TilePos += new Vector3(0, yScaleT, 0);
@@ -174,7 +173,7 @@ public class TileScript : MonoBehaviour
 
             // The && binds tighter than ||: row-start and RanNum1, or RanNum2 with count below the
             // limit.
-            if (column == amountTiles - amountTiles && row == RanNum1 || row == RanNum2 && keepCountL < amountNpcsL)
+            if (column == 0 && row == RanNum1 || row == RanNum2 && keepCountL < amountNpcsL)
             {
                 Instantiate(NPCR, TilePos, transform.rotation);
                 keepCountL++;
