@@ -46,14 +46,14 @@ public class GeneralScript : MonoBehaviour
         return BUILD;
     }
 
-    public void PlaySound(AudioClip soundName)
+    public void PlaySound(AudioClip clip)
     {
         AudioSource ClickSound = GetComponent<AudioSource>();
         // Restarts only when idle or switching clips, so repeated calls do not cut the same sound
         // short.
-        if (!ClickSound.isPlaying || ClickSound.clip != soundName)
+        if (!ClickSound.isPlaying || ClickSound.clip != clip)
         {
-            ClickSound.clip = soundName;
+            ClickSound.clip = clip;
             ClickSound.Play();
         }
     }
